@@ -1,5 +1,7 @@
 using System;
 using System.Windows.Forms;
+using JalreRex.Commons.DataBase.Dialogos;
+using JalreRex.Commons.DataBase.Services;
 
 namespace JalreRex.Commons.DataBase
 {
@@ -15,6 +17,11 @@ namespace JalreRex.Commons.DataBase
             // classic look.
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+
+            var controller = new DataBaseAdminController(new DefaultDataServerService().GetCurrentInfoConexion(), DatabaseServicesFactoryM4.modulo4);
+            var sesion = controller.MostrarDialogo(null);
+            if (sesion != null)
+                Console.WriteLine(sesion.DataBaseName);
         }
     }
 }
