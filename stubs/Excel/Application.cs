@@ -2,6 +2,7 @@
 // Excel: an application with a selection and an active cell, ranges that hold their hyperlinks, and
 // the few workbook members that the project calls.
 using System.Collections.Generic;
+using System.IO;
 
 namespace Excel
 {
@@ -14,10 +15,53 @@ namespace Excel
 
     public class Application : _Application
     {
+        /// <summary>Every Excel started in this process, as the host keeps them running.</summary>
+        public static readonly List<Application> Instances = new List<Application>();
+
+        public Application()
+        {
+            Instances.Add(this);
+        }
+
+        public bool Visible { get; set; }
+
+        public Workbooks Workbooks { get; } = new Workbooks();
+
         /// <summary>A Range, or any other selected object such as a shape.</summary>
         public object Selection { get; set; }
 
         public Range ActiveCell { get; set; }
+    }
+
+    public class Workbooks : List<Workbook>
+    {
+        public Workbook Add()
+        {
+            var workbook = new Workbook();
+            Insert(Count, workbook);
+            return workbook;
+        }
+
+        /// <summary>Throws, as Excel does, when the file does not exist.</summary>
+        public Workbook Open(string Filename)
+        {
+            if (!File.Exists(Filename)) throw new FileNotFoundException("Excel cannot find the file.", Filename);
+            var workbook = new Workbook { FullName = Filename };
+            Insert(Count, workbook);
+            return workbook;
+        }
+    }
+
+    public class Workbook
+    {
+        public string FullName { get; internal set; }
+
+        /// <summary>Writes the workbook's file, an empty placeholder here.</summary>
+        public void SaveAs(string Filename)
+        {
+            File.WriteAllBytes(Filename, new byte[0]);
+            FullName = Filename;
+        }
     }
 
     public class Range

@@ -36,12 +36,12 @@ namespace Back.Tests
         /// <summary>Clicks the button whose text, without its mnemonic, is the one given.</summary>
         public static void Pulsa(Form form, string texto)
         {
-            Todos(form).OfType<Button>().Single(b => b.Text.Replace("&", "") == texto).PerformClick();
+            Controles(form).OfType<Button>().Single(b => b.Text.Replace("&", "") == texto).PerformClick();
         }
 
-        private static IEnumerable<Control> Todos(Control control)
+        public static IEnumerable<Control> Controles(Control control)
         {
-            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Todos(c)));
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controles(c)));
         }
     }
 }

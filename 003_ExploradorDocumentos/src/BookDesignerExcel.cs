@@ -1,0 +1,40 @@
+using System.IO;
+
+namespace PropuestasIntercambio
+{
+    /// <summary>
+    /// Abre un documento vinculado en el diseñador de Excel; un documento que aún no existe se crea
+    /// primero como libro nuevo
+    /// </summary>
+    public class BookDesignerExcel
+    {
+        private readonly string rutaDocumento;
+        private readonly bool mostrarExcel;
+
+        public BookDesignerExcel(string rutaDocumento, string rutaBase, string tipoDocumento, string cadenaConexion, bool mostrarExcel)
+        {
+            this.rutaDocumento = rutaDocumento;
+            this.RutaBase = rutaBase;
+            this.TipoDocumento = tipoDocumento;
+            this.CadenaConexion = cadenaConexion;
+            this.mostrarExcel = mostrarExcel;
+        }
+
+        public string RutaBase { get; }
+
+        public string TipoDocumento { get; }
+
+        public string CadenaConexion { get; }
+
+        public void Show()
+        {
+            var excel = new Excel.Application { Visible = this.mostrarExcel };
+            if (!File.Exists(this.rutaDocumento))
+            {
+                excel.Workbooks.Add().SaveAs(this.rutaDocumento);
+                return;
+            }
+            excel.Workbooks.Open(this.rutaDocumento);
+        }
+    }
+}
