@@ -29,7 +29,7 @@ namespace DevExpress.XtraGrid
             table.RowHeadersVisible = false;
             table.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             table.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
-            table.CellClick += (s, e) => { if (e.RowIndex >= 0) MainGridView.FocusedRowHandle = e.RowIndex; };
+            table.CurrentCellChanged += (s, e) => { if (table.CurrentCell != null) MainGridView.FocusedRowHandle = table.CurrentCell.RowIndex; };
             Controls.Add(table);
         }
 

@@ -38,7 +38,7 @@ namespace Excel
         public Workbook Add()
         {
             var workbook = new Workbook();
-            Insert(Count, workbook);
+            Add(workbook);
             return workbook;
         }
 
@@ -47,7 +47,7 @@ namespace Excel
         {
             if (!File.Exists(Filename)) throw new FileNotFoundException("Excel cannot find the file.", Filename);
             var workbook = new Workbook { FullName = Filename };
-            Insert(Count, workbook);
+            Add(workbook);
             return workbook;
         }
     }
@@ -101,7 +101,7 @@ namespace Excel
         public object Add(object Anchor, string Address, object SubAddress, object ScreenTip, object TextToDisplay)
         {
             var link = new Hyperlink { Anchor = Anchor, Address = Address, SubAddress = SubAddress, ScreenTip = ScreenTip, TextToDisplay = TextToDisplay };
-            ((Range)Anchor).Hyperlinks.Insert(((Range)Anchor).Hyperlinks.Count, link);
+            ((Range)Anchor).Hyperlinks.Add(link);
             return link;
         }
     }
