@@ -36,6 +36,10 @@ namespace Back.Tests
             Assert.Equal("4.1", controller.ObtenerRepositorioPorNombre("EvaluadorPrueba").DatabaseVersion);
             Assert.Null(controller.ObtenerRepositorioPorNombre("NoExiste").DataBaseName);
             Assert.Null(controller.ObtenerRepositorioPorNombre("ProyectoPrueba").DataBaseName);
+            var proyecto = new DataBaseAdminController(Servidor.Conexion(), DatabaseServicesFactoryM4.modulo1).ObtenerRepositorioPorNombre("ProyectoPrueba");
+            Assert.Equal(42, proyecto.ProjectRootId);
+            Assert.Equal("proyectoPropuesta", proyecto.ProjectTypeId);
+            Assert.Equal("clave-42", proyecto.ProtectionString);
         }
 
         [Fact]

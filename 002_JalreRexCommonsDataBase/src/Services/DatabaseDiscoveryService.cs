@@ -111,7 +111,7 @@ namespace JalreRex.Commons.DataBase.Services
                         {
                             if (EsUnProyectoValido(conectionToDb, modulo))
                             {
-                                projectSessionInfo = CrearProjectSessionInfo(conectionToDb, infoConexion, QueryObtenerProjectInfoGeneric, modulo, databaseName);
+                                projectSessionInfo = CrearProjectSessionInfo(conectionToDb, infoConexion, modulo == DatabaseServicesFactoryM4.modulo1 || modulo == "catalogosGeneralesM1" ? QueryObtenerProjectInfoPropuesta : QueryObtenerProjectInfoGeneric, modulo, databaseName);
                             }
                             break;
                         }
