@@ -45,6 +45,7 @@ namespace ExploradorDocumentos
         public void ActualizarExplorador()
         {
             this.treeViewDocumentos.BeginUpdate();
+            this.treeViewDocumentos.SelectedNode = null;
             this.treeViewDocumentos.Nodes.Clear();
             if (Directory.Exists(this.initialPath))
             {

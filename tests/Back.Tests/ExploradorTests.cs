@@ -52,7 +52,7 @@ namespace Back.Tests
 
         private void Selecciona(string ruta)
         {
-            Arbol.SelectedNode = ruta == null ? null : Todos(Arbol.Nodes).First(n => (string)n.Tag == ruta);
+            Arbol.SelectedNode = Todos(Arbol.Nodes).First(n => (string)n.Tag == ruta);
         }
 
         private static IEnumerable<TreeNode> Todos(TreeNodeCollection nodos)
@@ -90,7 +90,6 @@ namespace Back.Tests
             Assert.True(File.Exists(oferta));
             Assert.Contains(oferta, Listados());
 
-            Selecciona(null);
             Usuario.Responde(() => Pulsa(frm, "Nuevo"), NuevoDocumento("Comparativo", "Cuadro"));
             Assert.Contains(Path.Combine(raiz, "Cuadro.com.xls"), Listados());
 
