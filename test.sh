@@ -3,7 +3,7 @@
 # running, keeps the settings in a new folder, and shows the windows under xvfb-run.
 set -euo pipefail
 cd "$(dirname "$0")"
-export MONO_IOMAP=all XDG_CONFIG_HOME="$(mktemp -d)"
+export XDG_CONFIG_HOME="$(mktemp -d)"
 bash stubs/SqlServer/start.sh
 dotnet build Back.slnx
 xvfb-run -a dotnet test tests/Back.Tests/Back.Tests.csproj --no-build

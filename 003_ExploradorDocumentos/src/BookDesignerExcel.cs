@@ -4,7 +4,8 @@ namespace PropuestasIntercambio
 {
     /// <summary>
     /// Abre un documento vinculado en el diseñador de Excel; un documento que aún no existe se crea
-    /// primero como libro nuevo
+    /// primero como libro nuevo. Aquí el diseñador solo crea o abre el libro en Excel: rutaBase,
+    /// tipoDocumento y cadenaConexion se reciben de los llamadores y no se usan
     /// </summary>
     public class BookDesignerExcel
     {
@@ -14,17 +15,8 @@ namespace PropuestasIntercambio
         public BookDesignerExcel(string rutaDocumento, string rutaBase, string tipoDocumento, string cadenaConexion, bool mostrarExcel)
         {
             this.rutaDocumento = rutaDocumento;
-            this.RutaBase = rutaBase;
-            this.TipoDocumento = tipoDocumento;
-            this.CadenaConexion = cadenaConexion;
             this.mostrarExcel = mostrarExcel;
         }
-
-        public string RutaBase { get; }
-
-        public string TipoDocumento { get; }
-
-        public string CadenaConexion { get; }
 
         public void Show()
         {

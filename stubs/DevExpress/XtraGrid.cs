@@ -114,15 +114,6 @@ namespace DevExpress.XtraGrid.Views.Base
 {
     public class FocusedRowChangedEventArgs : EventArgs
     {
-        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
-        {
-            PrevFocusedRowHandle = prevFocusedRowHandle;
-            FocusedRowHandle = focusedRowHandle;
-        }
-
-        public int PrevFocusedRowHandle { get; }
-
-        public int FocusedRowHandle { get; }
     }
 
     public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
@@ -202,7 +193,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event FocusedRowChangedEventHandler FocusedRowChanged;
 
         /// <summary>Moving to another row raises FocusedRowChanged.</summary>
-        public int FocusedRowHandle
+        internal int FocusedRowHandle
         {
             get { return focusedRowHandle; }
             set { Focus(value, false); }
@@ -219,7 +210,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 GridControl.Table.Rows[rowHandle].Selected = true;
             }
             if (rowsChanged || previous != rowHandle)
-                FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(previous, rowHandle));
+                FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs());
         }
 
         public object GetFocusedRow()

@@ -88,8 +88,6 @@ namespace Excel
 
         public string Address { get; set; }
 
-        public object SubAddress { get; set; }
-
         public object ScreenTip { get; set; }
 
         public object TextToDisplay { get; set; }
@@ -100,7 +98,7 @@ namespace Excel
         /// <summary>Puts the link on the anchor range, whatever range this collection belongs to.</summary>
         public object Add(object Anchor, string Address, object SubAddress, object ScreenTip, object TextToDisplay)
         {
-            var link = new Hyperlink { Anchor = Anchor, Address = Address, SubAddress = SubAddress, ScreenTip = ScreenTip, TextToDisplay = TextToDisplay };
+            var link = new Hyperlink { Anchor = Anchor, Address = Address, ScreenTip = ScreenTip, TextToDisplay = TextToDisplay };
             ((Range)Anchor).Hyperlinks.Add(link);
             return link;
         }
