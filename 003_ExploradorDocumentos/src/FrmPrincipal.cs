@@ -109,16 +109,16 @@ namespace ExploradorDocumentos
                 return;
             }
 
-            // The type comes from text found anywhere in the path. Because the ".com" check runs
-            // second, a path holding both ".con" and ".com" is opened as DocumentoComparativo.
+            // The type comes from text found in the file name. Because the ".com" check runs
+            // second, a name holding both ".con" and ".com" is opened as DocumentoComparativo.
             var documentoTipo = string.Empty;
             // Validar documento con extension .con = Concurso
-            if (path.Contains(".con"))
+            if (Path.GetFileName(path).Contains(".con"))
             {
                 documentoTipo = "DocumentoConcurso";
             }
             // Validar documento con extension .com = Comparativo
-            if (path.Contains(".com"))
+            if (Path.GetFileName(path).Contains(".com"))
             {
                 documentoTipo = "DocumentoComparativo";
             }
@@ -147,7 +147,8 @@ namespace ExploradorDocumentos
         /// <param name="e">Argumentos del evento</param>
         private void barButtonItemDiseniarDoc_ItemClick(object sender, ItemClickEventArgs e)
         {
-            string documento = this.exploradorDocumentosView.SelectedItem;
+            // With nothing selected the empty path is alerted as an invalid file.
+            string documento = this.exploradorDocumentosView.SelectedItem ?? string.Empty;
             this.AbrirExcelAddin(documento);
         }
 
@@ -167,9 +168,10 @@ namespace ExploradorDocumentos
             string documento = this.exploradorDocumentosView.SelectedItem;
             // Obtiene el nombre del documento
             string nombreDocumento = Path.GetFileNameWithoutExtension(documento);
-            // The file is removed only on Yes. The message shows the name minus its last
+            // Only an existing file is asked about, and it is removed only on Yes; with nothing or
+            // a folder selected nothing happens. The message shows the name minus its last
             // extension, so "C:\Docs\A.con.xls" appears as "A.con".
-            if (MessageBox.Show(
+            if (File.Exists(documento) && MessageBox.Show(
                 $"El documento vinculado \"{nombreDocumento}\" será eliminado de manera definitiva ¿Desea continuar?",
                 Application.ProductName,
                 MessageBoxButtons.YesNo,

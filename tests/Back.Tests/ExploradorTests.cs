@@ -111,6 +111,9 @@ namespace Back.Tests
             Usuario.Responde(() => Pulsa(frm, "Diseñar"), mensaje => { alerta = mensaje.Text; Usuario.Pulsa(mensaje, "OK"); });
             Assert.Equal("OPUS", alerta);
 
+            Arbol.SelectedNode = null;
+            Usuario.Responde(() => Pulsa(frm, "Diseñar"), mensaje => Usuario.Pulsa(mensaje, "OK"));
+
             var sinRuta = Abrir("");
             Usuario.Responde(() => Pulsa(sinRuta, "Diseñar"), mensaje => Usuario.Pulsa(mensaje, "OK"));
             sinRuta.Close();
@@ -124,7 +127,9 @@ namespace Back.Tests
             Usuario.Responde(() => Pulsa(frm, "Eliminar"), mensaje => Usuario.Pulsa(mensaje, "No"));
             Assert.True(File.Exists(licitacion));
 
-            Usuario.Responde(() => Pulsa(frm, "Eliminar"), mensaje => Usuario.Pulsa(mensaje, "Yes"));
+            // With nothing selected nothing is asked, so the one Yes answers the second click.
+            Arbol.SelectedNode = null;
+            Usuario.Responde(() => { Pulsa(frm, "Eliminar"); Selecciona(licitacion); Pulsa(frm, "Eliminar"); }, mensaje => Usuario.Pulsa(mensaje, "Yes"));
             Assert.False(File.Exists(licitacion));
             Assert.DoesNotContain(licitacion, Listados());
         }
