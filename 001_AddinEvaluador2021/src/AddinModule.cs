@@ -163,9 +163,7 @@ namespace AddinEvaluador2021 {
 
 		private string GetLocalDirectory ( string sPath )
 		{
-			string str;
-			str = Path.GetDirectoryName(sPath);
-			return str;
+			return Path.GetDirectoryName(sPath);
 		}
 
 		private void adxRibbonButtonBloqueaCelda_OnClick(object sender, AddinExpress.MSO.IRibbonControl control, bool pressed)
